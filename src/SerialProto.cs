@@ -41,7 +41,7 @@ namespace SerialProto
             // The XOR runs from Version through ETX, leaving out STX and the LRC byte itself. With
             // Version 1, an all-zero Ctrl, an empty payload and ETX 0x03, LRC = 0x01 ^ 0x03 =
             // 0x02.
-            for (int i = 1; i <= idx - 1; i++)
+            for (int i = 1; i < idx; i++)
                 lrc ^= res[i];
 
             res[idx++] = lrc;
